@@ -77,14 +77,7 @@ namespace UnityEngine {
 			Time.deltaTime = FrameLength * Time.timeScale;
 			Time.time += Time.deltaTime;
 			realTime += FrameLength;
-			foreach (MonoBehaviour b in Behaviours ().Where (b => !b.awoken)) {
-				b.awoken = true;
-				Call (b, "Awake");
-			}
-			foreach (MonoBehaviour b in Behaviours ().Where (b => b.enabled && !b.started)) {
-				b.started = true;
-				Call (b, "Start");
-			}
+			Wake ();
 			foreach (MonoBehaviour b in Behaviours ().Where (b => b.enabled && b.started)) {
 				Call (b, "Update");
 			}
@@ -105,6 +98,22 @@ namespace UnityEngine {
 				}
 				BuildScene (level);
 				Application.loadedLevel = level;
+				Wake ();
+			}
+		}
+
+		/// <summary>
+		/// Awake for behaviours new to the scene, all before any Start; Start for those not started.
+		/// A loaded scene wakes at once, so that it is started before anything is pressed in it.
+		/// </summary>
+		static void Wake () {
+			foreach (MonoBehaviour b in Behaviours ().Where (b => !b.awoken)) {
+				b.awoken = true;
+				Call (b, "Awake");
+			}
+			foreach (MonoBehaviour b in Behaviours ().Where (b => b.enabled && !b.started)) {
+				b.started = true;
+				Call (b, "Start");
 			}
 		}
 
