@@ -320,11 +320,13 @@ public class GameLogic : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Loads scene 3 after a 2 second delay that stops while paused.
+	/// After a 2 second delay that stops while paused, opens the next level and loads scene 3.
 	/// </summary>
 	public IEnumerator WinGame() {
 		yield return new WaitForSeconds(2);
 		
+		PlayerPrefs.SetInt("level" + (level + 1) + "Locked", 0);
+		PlayerPrefs.Save();
 		Application.LoadLevel(3);
 		
 		

@@ -223,6 +223,24 @@ public class JobTests {
 		Assert.False ((bool)first);
 	}
 
+	[Fact]
+	public void ClearingAMissionOpensTheNextOne () {
+		StartMissionOne ();
+		WaitForCar (tag => tag == "SUV");
+		Run ("shoot SUV");
+		Assert.Equal ("1/1 SNIPED", TextOf ("KillCounter"));
+		Run ("wait 1.9");
+		Assert.Equal (2, Application.loadedLevel);
+		Run ("wait 0.2");
+		Assert.Equal (3, Application.loadedLevel);
+
+		Run ("wait 0.1|click ScriptManager mainMenuClicked|wait 0.1", ToMissions, "click ScriptManager NextArrowPressed");
+		Assert.False (Menu.lockImage.activeSelf);
+		Run ("click ScriptManager StartMissionPressed|wait 0.1");
+		Assert.Equal (2, Application.loadedLevel);
+		Assert.True (Shown ("Level_2"));
+	}
+
 	/// <summary>
 	/// Each level counts only its own car; a level outside 1 to 10 neither counts nor loses.
 	/// </summary>
