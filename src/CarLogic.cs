@@ -2,9 +2,6 @@ using UnityEngine;
 using SWS;
 
 public class CarLogic : MonoBehaviour {
-	public CarLogic() {
-	}
-
 	private void Start() {
 
 		if (Application.loadedLevel == 2) {

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class GlobalGameObject : MonoBehaviour {
 private static GlobalGameObject instance = null;
-	public GlobalGameObject() {
-	}
 
 	private void Awake() {
 

@@ -7,9 +7,6 @@ public class LevelFailed : MonoBehaviour {
 	public Text missionDetails;
 	private int level;
 
-	public LevelFailed() {
-	}
-
 	private void Start() {
 		
 		GameObject.Find ("MusicManager").GetComponent<MusicManager> ().resumeMusic ();

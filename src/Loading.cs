@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class Loading : MonoBehaviour {
-	public Loading() {
-	}
-
 	private void Update() {
 
 		if (Application.GetStreamProgressForLevel(2) == 1f) {
