@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Menu flow: main menu, then mode select (j), then level select (i) for missions.
+/// Menu flow: main menu, then mode select, then level select for missions.
 /// </summary>
 public class MainMenuUIManager : MonoBehaviour {
 
@@ -21,15 +21,15 @@ public class MainMenuUIManager : MonoBehaviour {
 	public GameObject nextArrow;
 	public GameObject previousArrow;
 	/// <summary>
-	/// Selected level, 1 to 10. It indexes missionSprite as i-1 and builds keys such as
+	/// Selected level, 1 to 10. It indexes missionSprite as level-1 and builds keys such as
 	/// "level3Locked".
 	/// </summary>
-	int i = 1;
+	int level = 1;
 	/// <summary>
 	/// Mode index into modeSprite. 0 loads scene 1 directly and 1 opens level select. It is stored
 	/// as modeSelected.
 	/// </summary>
-	int j;
+	int mode;
 
 
 	public Image modeImage;
@@ -56,8 +56,8 @@ public class MainMenuUIManager : MonoBehaviour {
 
 
 
-		// Arrows are shown or hidden every frame from i and j. Hiding the arrow at each end is
-		// what keeps the unchecked ++ and -- in range.
+		// Arrows are shown or hidden every frame from level and mode. Hiding the arrow at each end
+		// is what keeps the unchecked ++ and -- in range.
 		ModeArrow ();
 		LevelArrow ();
 
@@ -161,11 +161,11 @@ public class MainMenuUIManager : MonoBehaviour {
 		GameObject.Find ("SoundManager").GetComponent<SoundManager>().playSound();
 
 				
-					// No bound check here. j stays in 0..1 only because ModeArrow hides next at 1
-					// and previous at 0.
-					j ++;
+					// No bound check here. mode stays in 0..1 only because ModeArrow hides next
+					// at 1 and previous at 0.
+					mode ++;
 		
-					modeImage.sprite = modeSprite[j];
+					modeImage.sprite = modeSprite[mode];
 				
 
 
@@ -176,9 +176,9 @@ public class MainMenuUIManager : MonoBehaviour {
 	
 		GameObject.Find ("SoundManager").GetComponent<SoundManager>().playSound();
 
-		j --;
+		mode --;
 
-		modeImage.sprite = modeSprite[j];
+		modeImage.sprite = modeSprite[mode];
 
 
 	}
@@ -189,16 +189,16 @@ public class MainMenuUIManager : MonoBehaviour {
 
 						
 						// Saved before the scene load so the loaded scene can read it.
-						PlayerPrefs.SetInt ("modeSelected", j);
+						PlayerPrefs.SetInt ("modeSelected", mode);
 						PlayerPrefs.Save ();
 		
-						if (j == 0) {
+						if (mode == 0) {
 							
 							Application.LoadLevel (1);
 							
 						}
 
-						if (j == 1) {
+						if (mode == 1) {
 						
 						
 							selectMode.gameObject.SetActive (false);
@@ -227,24 +227,24 @@ public class MainMenuUIManager : MonoBehaviour {
 	
 	public void NextArrowPressed () {
 
-		// LevelArrow hides the arrows at 1 and 10, so i stays in 1..10 and missionSprite needs 10
-		// entries.
-		i ++;
+		// LevelArrow hides the arrows at 1 and 10, so level stays in 1..10 and missionSprite needs
+		// 10 entries.
+		level ++;
 
-		missionImage.sprite = missionSprite [i-1];
+		missionImage.sprite = missionSprite [level-1];
 
 
 		
-		missionObjectiveText.text = PlayerPrefs.GetString("level" + i+ "Details");
+		missionObjectiveText.text = PlayerPrefs.GetString("level" + level+ "Details");
 
 		// An absent lock key reads as 0, which means unlocked. Values other than 0 and 1 leave the
 		// lock image as it was.
-		if (PlayerPrefs.GetInt("level" + i + "Locked") == 0) {
+		if (PlayerPrefs.GetInt("level" + level + "Locked") == 0) {
 
 			lockImage.gameObject.SetActive(false);
 
 
-		}else if(PlayerPrefs.GetInt("level" + i+ "Locked") == 1 ){
+		}else if(PlayerPrefs.GetInt("level" + level+ "Locked") == 1 ){
 
 			lockImage.gameObject.SetActive(true);
 			
@@ -257,16 +257,16 @@ public class MainMenuUIManager : MonoBehaviour {
 
 	public void PreviousArrowPressed () {
 
-		i --;
+		level --;
 
-		missionImage.sprite = missionSprite [i-1];
-		missionObjectiveText.text = PlayerPrefs.GetString("level" + i+ "Details");
+		missionImage.sprite = missionSprite [level-1];
+		missionObjectiveText.text = PlayerPrefs.GetString("level" + level+ "Details");
 
-		if (PlayerPrefs.GetInt("level" + i + "Locked") == 0) {
+		if (PlayerPrefs.GetInt("level" + level + "Locked") == 0) {
 
 			lockImage.gameObject.SetActive(false);
 
-		}else if(PlayerPrefs.GetInt("level" + i+ "Locked") == 1 ){
+		}else if(PlayerPrefs.GetInt("level" + level+ "Locked") == 1 ){
 
 			lockImage.gameObject.SetActive(true);
 			
@@ -285,15 +285,15 @@ public class MainMenuUIManager : MonoBehaviour {
 
 		// Only a level marked 0 is stored and loaded. 1 shows the locked popup. Any other value
 		// does nothing beyond the click sound.
-		if (PlayerPrefs.GetInt("level" + i + "Locked") == 0) {
+		if (PlayerPrefs.GetInt("level" + level + "Locked") == 0) {
 
-			PlayerPrefs.SetInt("levelSelected" ,i);
+			PlayerPrefs.SetInt("levelSelected" ,level);
 
 			PlayerPrefs.Save();
 			
 			Application.LoadLevel(1);
 
-		} else if(PlayerPrefs.GetInt("level" + i+ "Locked") == 1 ){
+		} else if(PlayerPrefs.GetInt("level" + level+ "Locked") == 1 ){
 
 			GameObject.Find ("PopupManager").GetComponent<PopUpManager>().DisplayPopUp();
 			
@@ -330,18 +330,18 @@ public class MainMenuUIManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// Values of j other than 0 and 1 change neither arrow.
+	/// Values of mode other than 0 and 1 change neither arrow.
 	/// </summary>
 	public void ModeArrow () {
 	
-		if (j == 0) {
+		if (mode == 0) {
 			
 			modePreviousArrow.gameObject.SetActive (false);
 			modeNextArrow.gameObject.SetActive (true);
 			
 		}
 		
-		if (j == 1) {
+		if (mode == 1) {
 			
 			modeNextArrow.gameObject.SetActive (false);
 			modePreviousArrow.gameObject.SetActive (true);
@@ -356,7 +356,7 @@ public class MainMenuUIManager : MonoBehaviour {
 	/// </summary>
 	public void LevelArrow () {
 
-		if (i == 1) {
+		if (level == 1) {
 
 			previousArrow.gameObject.SetActive (false);
 			nextArrow.gameObject.SetActive (true);
@@ -365,7 +365,7 @@ public class MainMenuUIManager : MonoBehaviour {
 
 
 
-		if (i > 1 && i < 10) {
+		if (level > 1 && level < 10) {
 			
 			previousArrow.gameObject.SetActive (true);
 			nextArrow.gameObject.SetActive (true);
@@ -374,7 +374,7 @@ public class MainMenuUIManager : MonoBehaviour {
 
 
 
-		if (i == 10) {
+		if (level == 10) {
 			
 			previousArrow.gameObject.SetActive (true);
 			nextArrow.gameObject.SetActive (false);
