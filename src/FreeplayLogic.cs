@@ -50,7 +50,7 @@ public class FreeplayLogic : MonoBehaviour {
 	/// </summary>
 	public IEnumerator MakeACar() {
 		yield return new WaitForSeconds(3);
-		GameObject carToMake = Instantiate(carPrefabs[Random.Range(0,carPrefabs.Length)], spawnPoint.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(carPrefabs[Random.Range(0,carPrefabs.Length)], spawnPoint.transform.position, Quaternion.identity);
 		
 		StartCoroutine (MakeACar ());
 

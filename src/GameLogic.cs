@@ -65,7 +65,7 @@ public class GameLogic : MonoBehaviour {
 
 			if (child.name == "SpawnPoint") {
 				
-				player.transform.localPosition = new Vector3 (child.position.x, child.position.y, child.position.z);
+				player.transform.localPosition = child.position;
 				// Levels start at 1 but yAngles at 0, so level 3 uses yAngles[2]. Player and
 				// FPSMain get the same angle so body and camera face one way.
 				player.transform.localEulerAngles = new Vector3 (0,yAngles[level-1],0);
